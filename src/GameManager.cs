@@ -398,6 +398,7 @@ public class GameManager : MonoBehaviour {
 		{
 			CarStatus [i] = 1;
 		}
+		prefrences_Manager.instance.setCarValues (CarStatus);
 	}
 
 	public void purchase_car_1()

@@ -38,11 +38,11 @@ public class SmoothFollow : MonoBehaviour {
 
 		Quaternion currentRotation = Quaternion.Euler (0, currentRotationAngle, 0);
 
-		// The camera sits distance units behind the damped yaw, at the target's height.
+		// The camera sits distance units behind the damped yaw, at the damped height.
 		transform.position = target.position;
 
 		transform.position -= currentRotation * Vector3.forward * distance;
-		transform.position = new Vector3 (transform.position.x, transform.position.y, transform.position.z);
+		transform.position = new Vector3 (transform.position.x, currentHeight, transform.position.z);
 		transform.LookAt (target);
 	}
 }
