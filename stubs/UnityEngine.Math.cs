@@ -62,7 +62,6 @@ namespace UnityEngine
 		}
 
 		static float Degrees(float radians) => (radians / deg % 360 + 360) % 360;
-		public override string ToString() => eulerAngles.ToString();
 	}
 
 	public struct Rect
