@@ -66,10 +66,10 @@ public class MoveCamera : MonoBehaviour {
 				{
 					if (cameraRotateRect.Contains (Input.GetTouch (0).position)) {
 						Vector2 deltaPosition = Input.GetTouch (0).deltaPosition;
-						// deltaPosition is in pixels, so each pixel turns 120°. Y is negated, so
-						// dragging up lowers the pitch.
-						x += deltaPosition.x * xSpeed;
-						y +=  -deltaPosition.y * ySpeed;
+						// deltaPosition is in pixels, so a drag the width of the screen turns xSpeed
+						// degrees and one its height ySpeed. Y is negated, so dragging up lowers the pitch.
+						x += deltaPosition.x * xSpeed / Screen.width;
+						y +=  -deltaPosition.y * ySpeed / Screen.height;
 						y = ClampAngle (y, yMinLimit, yMaxLimit);
 						Quaternion rotation = Quaternion.Euler (y, x, 0);
 						Vector3 negDistance = new Vector3 (0.0f, 0.0f, -distance);
@@ -82,7 +82,7 @@ public class MoveCamera : MonoBehaviour {
 
 			if (touchable) 
 			{
-				if (Input.GetTouch (0).phase == TouchPhase.Ended) {
+				if (Input.GetTouch (0).phase == TouchPhase.Ended || Input.GetTouch (0).phase == TouchPhase.Canceled) {
 
 					touchable = false;
 				}

@@ -332,7 +332,7 @@ namespace UnityEngine
 				objects.Remove(g.gameObject);
 			}
 			doomed.Clear();
-			touches = touches.Where(t => t.phase != TouchPhase.Ended).Select(t => new Touch { position = t.position, phase = TouchPhase.Stationary }).ToList();
+			touches = touches.Where(t => t.phase != TouchPhase.Ended && t.phase != TouchPhase.Canceled).Select(t => new Touch { position = t.position, phase = TouchPhase.Stationary }).ToList();
 			keysUp.Clear();
 		}
 

@@ -274,15 +274,15 @@ public class Jobs : Play
 	{
 		StartLevel(0);
 		Transform camera = player.FindChild("Camera's").GetChild(0);
-		Do("touch began 960 700", "touch moved 1000 700 0.1 0");
-		Assert.Equal(12, camera.eulerAngles.y, 0.01f);
+		Do("touch began 960 700", "touch moved 1000 700 160 0");
+		Assert.Equal(10, camera.eulerAngles.y, 0.01f);
 		Near(player.position + camera.rotation * new Vector3(0, 0, -5), camera.position);
-		Do("touch moved 1000 700 0 -1");
+		Do("touch moved 1000 700 0 -900");
 		Assert.Equal(80, camera.eulerAngles.x, 0.01f);
-		Do("touch moved 100 100 0.1 0", "touch ended 100 100", "touch began 100 100", "touch moved 960 700 0.1 0", "touch ended 960 700");
-		Assert.Equal(12, camera.eulerAngles.y, 0.01f);
-		Do("MoveCamera.Disable_Touch", "touch began 960 700", "touch moved 1000 700 0.1 0");
-		Assert.Equal(12, camera.eulerAngles.y, 0.01f);
+		Do("touch moved 100 100 160 0", "touch ended 100 100", "touch began 100 100", "touch moved 960 700 160 0", "touch ended 960 700");
+		Assert.Equal(10, camera.eulerAngles.y, 0.01f);
+		Do("MoveCamera.Disable_Touch", "touch began 960 700", "touch moved 1000 700 160 0");
+		Assert.Equal(10, camera.eulerAngles.y, 0.01f);
 	}
 
 	[Fact]
