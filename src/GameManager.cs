@@ -84,7 +84,7 @@ public class GameManager : MonoBehaviour {
 	public void coinInstantiate()
 	{
 		GameObject car = carManager.instance.getPlayer ();
-		GameObject coin = Instantiate (coinSuccessPrefeb, new Vector3(car.transform.position.x, car.transform.position.y + 2f, car.transform.position.z), car.transform.rotation) as GameObject;
+		GameObject coin = Instantiate (coinSuccessPrefeb, new Vector3(car.transform.position.x, car.transform.position.y + 2f, car.transform.position.z), car.transform.rotation);
 		coin.transform.parent = car.transform;
 
 	}
@@ -288,8 +288,7 @@ public class GameManager : MonoBehaviour {
 	}
 	public void callIEnumeratorForCoinsADD(int noOfCoin)
 	{
-		IEnumerator e = addCoinIEnumerator (noOfCoin);
-		StartCoroutine (e);
+		StartCoroutine (addCoinIEnumerator (noOfCoin));
 	}
 
 

@@ -45,7 +45,7 @@ public class UI_Controller : MonoBehaviour {
 		carCameras = new GameObject[totalCamera];
 		for (int i = 0; i < totalCamera; i++) 
 		{
-			carCameras[i] = player.transform.FindChild ("Camera's").GetChild (i).gameObject as GameObject ;
+			carCameras[i] = player.transform.FindChild ("Camera's").GetChild (i).gameObject;
 		}
 	}
 

@@ -1460,8 +1460,7 @@ public class UI_Manager : MonoBehaviour
         selectedCar.SetActive(false);
         gamePlay_hide();
 
-        IEnumerator e = loading(0.05f, funcCallingName , level);
-        StartCoroutine(e);
+        StartCoroutine(loading(0.05f, funcCallingName , level));
 
         if (addShow)
         {
