@@ -84,8 +84,8 @@ public class GameManager : MonoBehaviour {
 	public void coinInstantiate()
 	{
 		GameObject car = carManager.instance.getPlayer ();
-		GameObject coin = Instantiate (coinSuccessPrefeb, new Vector3(car.transform.position.x, car.transform.position.y + 2f, car.transform.position.z), car.transform.rotation);
-		coin.transform.parent = car.transform;
+		GameObject coinSuccess = Instantiate (coinSuccessPrefeb, new Vector3(car.transform.position.x, car.transform.position.y + 2f, car.transform.position.z), car.transform.rotation);
+		coinSuccess.transform.parent = car.transform;
 
 	}
 	public void coinInstantaitedDelete()
