@@ -373,7 +373,7 @@ public class GameManager : MonoBehaviour {
 	}
 	public void purchase_allLevels()
 	{
-		for (int i = 0; i < 25; i++) 
+		for (int i = 0; i < levelStatus.Length; i++) 
 		{
 			levelStatus [i] = 1;
 			firstTimeLevelPlay [i] = 1;
@@ -386,7 +386,7 @@ public class GameManager : MonoBehaviour {
 		prefrences_Manager.instance.setRemoveAds_Purchased ();
 
 
-		for (int i = 0; i < 25; i++) 
+		for (int i = 0; i < levelStatus.Length; i++) 
 		{
 			levelStatus [i] = 1;
 			firstTimeLevelPlay [i] = 1;
